@@ -2,6 +2,8 @@ using System;
 using Microsoft.Windows.Design;
 using Microsoft.Windows.Design.Metadata;
 
+[assembly: ProvideMetadata(typeof(Zallavio.RapidSpell.Wpf.Design.RegisterMetadata))]
+
 namespace Zallavio.RapidSpell.Wpf.Design
 {
     internal class RegisterMetadata :
