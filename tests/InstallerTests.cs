@@ -16,6 +16,8 @@ namespace Tests
     /// </summary>
     public class InstallerTests
     {
+        internal const string Net4Folders = @"SOFTWARE\Microsoft\.NETFramework\v4.0.30319\AssemblyFoldersEx\Zallavio4.RapidSpell.WPF";
+
         internal const string Toolbox10 = @"SOFTWARE\Microsoft\VisualStudio\10.0\ToolboxControlsInstaller\";
 
         internal static readonly string Zallavio4 = typeof(RapidSpellAsYouType).Assembly.FullName;
@@ -31,11 +33,11 @@ namespace Tests
             return folder;
         }
 
-        internal static string DefaultValue(string key)
+        internal static string Value(string key, string name = null)
         {
             using (RegistryKey found = Registry.LocalMachine.OpenSubKey(key))
             {
-                return found == null ? null : (string)found.GetValue(null);
+                return found == null ? null : (string)found.GetValue(name);
             }
         }
 
@@ -61,10 +63,10 @@ namespace Tests
             Install(new InstallAction.Installer(), folder);
 
             Assert.Equal(Path.Combine(folder, ".NET3_DLLs"),
-                DefaultValue(@"SOFTWARE\Microsoft\.NETFramework\v2.0.50727\AssemblyFoldersEx\Zallavio3.RapidSpell.WPF"));
+                Value(@"SOFTWARE\Microsoft\.NETFramework\v2.0.50727\AssemblyFoldersEx\Zallavio3.RapidSpell.WPF"));
             Assert.Equal(Path.Combine(folder, ".NET4_DLLs"),
-                DefaultValue(@"SOFTWARE\Microsoft\.NETFramework\v4.0.30319\AssemblyFoldersEx\Zallavio4.RapidSpell.WPF"));
-            Assert.Equal("Zallavio4.RapidSpell.WPF", DefaultValue(Toolbox10 + Zallavio4));
+                Value(Net4Folders));
+            Assert.Equal(Path.Combine(folder, ".NET4_DLLs", "Zallavio4.RapidSpell.WPF.dll"), Value(Toolbox10 + Zallavio4, "Codebase"));
         }
 
         [Fact]
@@ -72,11 +74,11 @@ namespace Tests
         {
             InstallAction.Installer installer = new InstallAction.Installer();
             Hashtable savedState = Install(installer, InstallFolder());
-            Assert.NotNull(DefaultValue(Toolbox10 + Zallavio4));
+            Assert.NotNull(Value(Toolbox10 + Zallavio4));
 
             installer.Uninstall(savedState);
 
-            Assert.Null(DefaultValue(Toolbox10 + Zallavio4));
+            Assert.Null(Value(Toolbox10 + Zallavio4));
         }
 
         [Fact]
