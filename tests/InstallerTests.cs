@@ -79,6 +79,7 @@ namespace Tests
             installer.Uninstall(savedState);
 
             Assert.Null(Value(Toolbox10 + Zallavio4));
+            Assert.Null(Value(Net4Folders));
         }
 
         [Fact]

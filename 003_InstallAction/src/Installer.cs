@@ -326,9 +326,19 @@ namespace InstallAction
         public override void Uninstall(IDictionary savedState)
         {
 
-            // These three calls match Commit's paths and version strings one for one. Changing
-            // either list without the other leaves toolbox items behind. The ADDTOOLBOX flags are
-            // not consulted here.
+            // The folder registrations and these three calls match Commit's names, paths and
+            // version strings one for one. Changing either list without the other leaves
+            // registrations behind. The ADDTOOLBOX flags are not consulted here.
+            try
+            {
+                AssemblyFoldersRegister.Unregister("Zallavio3.RapidSpell.WPF", NETVersions.v2);
+                AssemblyFoldersRegister.Unregister("Zallavio4.RapidSpell.WPF", NETVersions.v4);
+            }
+            catch (Exception)
+            {
+                //Currently silently failing on computers with limited access rights.
+            }
+
             try{ 
             ToolBox rebusTool = new ToolBox();
             rebusTool.UninstallControls(Path.Combine(Net2Binaries(savedState), "Zallavio3.RapidSpell.WPF.dll"), "9.0");
